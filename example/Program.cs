@@ -1,4 +1,4 @@
-// The start: does the Silverlight plug-in's part for the application and no more.
+// The start: does the Silverlight plug-in's part for the application.
 using System;
 using System.Windows;
 using System.Windows.Controls;

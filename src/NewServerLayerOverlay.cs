@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using ThinkGeo.MapSuite.SilverlightEdition;
@@ -12,8 +13,9 @@ namespace SilverlightApplication
     /// </summary>
     public class NewServerLayerOverlay : ServerLayerOverlay
     {
-        private Canvas loadingCanvas;
+        private Canvas loadingCanvas = new Canvas();
         private int tileCount;
+        private HashSet<System.Windows.Controls.Image> openedImages = new HashSet<System.Windows.Controls.Image>();
 
         public NewServerLayerOverlay()
         { }
@@ -69,8 +71,7 @@ namespace SilverlightApplication
             base.DrawCore(worldExtent);
 
             loadingCanvas.Visibility = System.Windows.Visibility.Visible;
-            // Count restarts on each draw, but handlers from previous draws stay attached, so an
-            // image opened twice decrements more than once.
+            // Count restarts on each draw; images opened earlier are not counted.
             tileCount = 0;
             
             Canvas canvas = (Canvas)OverlayElement;
@@ -82,22 +83,27 @@ namespace SilverlightApplication
                 {
                     foreach (var childItem in ((Canvas)item).Children)
                     {
-                        if (childItem as System.Windows.Controls.Image != null)
+                        if (childItem as System.Windows.Controls.Image != null && !openedImages.Contains((System.Windows.Controls.Image)childItem))
                         {
                             tileCount++;
+                            ((System.Windows.Controls.Image)childItem).ImageOpened -= new EventHandler<RoutedEventArgs>(image_ImageOpened);
                             ((System.Windows.Controls.Image)childItem).ImageOpened += new EventHandler<RoutedEventArgs>(image_ImageOpened);
                         }
                     }
                 }
             }
+
+            if (tileCount == 0)
+            {
+                loadingCanvas.Visibility = System.Windows.Visibility.Collapsed;
+            }
         }
 
         private void image_ImageOpened(object sender, RoutedEventArgs e)
         {
+            openedImages.Add((System.Windows.Controls.Image)sender);
             tileCount--;
 
-            // Uses <= rather than == so extra ImageOpened calls from handlers attached in earlier
-            // draws cannot keep the indicator visible.
             if (tileCount <= 0)
             {
                 loadingCanvas.Visibility = System.Windows.Visibility.Collapsed;

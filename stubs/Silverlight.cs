@@ -1,4 +1,4 @@
-// Stand-in for the Silverlight plug-in's runtime, which can't be had here: called members only.
+// Stand-in for the Silverlight plug-in's runtime: called members only.
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -95,7 +95,6 @@ namespace System.Windows
         public event EventHandler Exit;
         public event EventHandler<ApplicationUnhandledExceptionEventArgs> UnhandledException;
 
-        // What the plug-in does for a new application.
         public void Start(double width, double height)
         {
             Deployment.Current.Dispatcher.BeginInvoke(delegate
@@ -180,7 +179,7 @@ namespace System.Windows.Controls
             Children = new UIElementCollection(this);
         }
 
-        public UIElementCollection Children { get; private set; }
+        public UIElementCollection Children { get; }
     }
 
     public class Grid : Panel
@@ -274,7 +273,6 @@ namespace System.Windows.Browser
 
     public class HtmlWindow
     {
-        // The script goes to standard output, as the page's console would show it.
         public object Eval(string code)
         {
             Console.WriteLine(code);

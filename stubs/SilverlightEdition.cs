@@ -22,17 +22,13 @@ namespace ThinkGeo.MapSuite.SilverlightEdition
 {
     public class Map : Canvas
     {
-        private RectangleShape currentExtent;
-
         public GeographyUnit MapUnit { get; set; }
         public Collection<ServerLayerOverlay> Overlays { get; } = new();
 
         public RectangleShape CurrentExtent
         {
-            get { return currentExtent; }
             set
             {
-                currentExtent = value;
                 foreach (ServerLayerOverlay overlay in Overlays)
                 {
                     if (overlay.OverlayElement.Parent == null)
@@ -74,7 +70,6 @@ namespace ThinkGeo.MapSuite.SilverlightEdition
             OverlayElement.Children.Add(tileCanvas);
         }
 
-        // A 256-pixel tile a cell of the overlay's area, asked of the connector.
         protected internal virtual void DrawCore(RectangleShape worldExtent)
         {
             tileCanvas.Children.Clear();

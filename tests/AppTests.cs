@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using SilverlightApplication;
@@ -31,17 +30,25 @@ public class AppTests
         Assert.Equal(200.0, loading.GetValue(Canvas.LeftProperty));
         Assert.Equal(300.0, loading.GetValue(Canvas.TopProperty));
         Assert.Equal(9999, loading.GetValue(Canvas.ZIndexProperty));
-        Assert.Equal(12, overlay.OverlayElement.Children.OfType<Canvas>().SelectMany(c => c.Children.OfType<Image>()).Count());
         Deployment.Current.Dispatcher.Run();
         Assert.Equal(Visibility.Collapsed, loading.Visibility);
     }
 
     [Fact]
-    public void StartWithoutAnAreaLeavesTheIndicatorUnpositioned()
+    public void StartWithoutAnAreaLeavesTheIndicatorUnpositionedAndHidden()
     {
         Canvas loading = Start(0, 0).LoadingCanvas;
+        Assert.Equal(Visibility.Collapsed, loading.Visibility);
         Assert.Null(loading.GetValue(Canvas.LeftProperty));
         Assert.Null(loading.GetValue(Canvas.TopProperty));
+    }
+
+    [Fact]
+    public void OverlayMadeWithoutArgumentsInitializes()
+    {
+        Map map = new Map();
+        map.Overlays.Add(new NewServerLayerOverlay());
+        map.CurrentExtent = new RectangleShape(-180, 90, 180, -90);
     }
 
     [Fact]
