@@ -50,16 +50,16 @@ namespace SilverlightApplication
             
             if (!double.IsNaN(canvas.Width))
             {
-                double width = canvas.Width / 2;
+                double left = canvas.Width / 2;
                 
                 // ActualWidth is zero before layout, so the left offset may fall half its width
                 // right of center.
                 if (!double.IsNaN(loadingCanvas.ActualWidth))
                 {
-                    width -= loadingCanvas.ActualWidth / 2;
+                    left -= loadingCanvas.ActualWidth / 2;
                 }
 
-                loadingCanvas.SetValue(Canvas.LeftProperty, width);
+                loadingCanvas.SetValue(Canvas.LeftProperty, left);
             }
             
             canvas.Children.Add(loadingCanvas);
