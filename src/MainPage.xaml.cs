@@ -44,7 +44,7 @@ namespace SilverlightApplication
             bar.Width = 400;
             bar.Height = 30;
             // Canvas width matches the bar so centering in the overlay can use it.
-            overlay.LoadingCanvas.Width = 400;
+            overlay.LoadingCanvas.Width = bar.Width;
             overlay.LoadingCanvas.Children.Add(bar);
            
             overlay.IsStretchEffectDisabled = true;
